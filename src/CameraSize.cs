@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CameraSize : MonoBehaviour
+{
+    // Start is called before the first frame update
+    private void Start()
+    {
+    }
+}

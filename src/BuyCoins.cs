@@ -16,7 +16,7 @@ public class BuyCoins : MonoBehaviour
     {
         if (args.purchasedProduct.definition.id == "coin10000")
         {
-            PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money") + 15000);
+            PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money") + 10000);
         }
         if (args.purchasedProduct.definition.id == "coin15000")
         {
@@ -26,6 +26,11 @@ public class BuyCoins : MonoBehaviour
         {
             PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money") + 300000);
         }
+    }
+
+    private void OnDestroy()
+    {
+        PurchaseManager.OnPurchaseConsumable -= PurchaseManager_OnPurchaseConsumable;
     }
 
     private void Update()

@@ -74,6 +74,7 @@ public class MainMenuUI : MonoBehaviour
 
     void Start()
     {        
+        Appodeal.setRewardedVideoCallbacks(this);
         if(PlayerPrefs.GetInt("Slowmo") == 0)
         {
             SlowmoBtn.sprite = On;

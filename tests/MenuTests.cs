@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Program;
 
 public class MenuTests : World
 {
@@ -33,9 +34,7 @@ public class MenuTests : World
     [Fact]
     public void SceneChange_LoadsOnceAfterStartTimerAndTimeToSplash()
     {
-        SplashUpDown fade = Add<SplashUpDown>();
-        fade.img = Add<Image>().gameObject;
-        fade.txt = Add<Text>().gameObject;
+        SplashUpDown fade = Fade();
         fade.timeToSplash = 1;
         int built = 0;
         EngineHost.RegisterScene("LVL1", () => built++);
@@ -73,7 +72,7 @@ public class MenuTests : World
             Assert.True(menu.PanelDayBonus.activeSelf);
             Assert.Equal(1, PlayerPrefs.GetInt("Day"));
             Assert.Equal(DateTime.Today.Day, PlayerPrefs.GetInt("TheDay"));
-            Assert.Equal(7f, PlayerPrefs.GetFloat("Camsize"));
+            Assert.Equal(5f, PlayerPrefs.GetFloat("Camsize"));
             Assert.Same(menu.On, menu.SoundBtn.sprite);
 
             CultureInfo.CurrentUICulture = new CultureInfo("en-US");
@@ -128,9 +127,7 @@ public class MenuTests : World
     public void Navigation_OnePanelAtATimeEditorLinksQuitAndMoney()
     {
         MainMenuUI menu = Menu();
-        SplashUpDown fade = Add<SplashUpDown>();
-        fade.img = Add<Image>().gameObject;
-        fade.txt = Add<Text>().gameObject;
+        Fade();
         EngineHost.RegisterScene("Redactor", () => { });
         Step(60);
         GameObject[] panels = { menu.PanelMain, menu.PanelLVL, menu.PanelSettings, menu.PanelSlots };

@@ -5,6 +5,7 @@ using UnityEngine.PostProcessing;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
+using static Program;
 
 public class ShopTests : World
 {
@@ -22,10 +23,12 @@ public class ShopTests : World
         slots.aud = Audio();
         PlayerPrefs.SetInt("Money", 1000);
         UnityEngine.Random.InitState(14);
+        EngineHost.SetReachability(NetworkReachability.NotReachable);
         Step();
         Assert.True(menu.ShowAds.activeSelf);
         menu.ShowAds.SetActive(false);
-        Step(250);
+        EngineHost.SetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
+        Step(260);
         Assert.True(menu.ShowAds.activeSelf);
 
         menu.OpenSlots();

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
+using static Program;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -16,18 +16,6 @@ public abstract class World
         UIControllerGame.isGameStart = UIControllerGame.isGameStop = UIControllerGame.isPlayerEnd = false;
         SplashUpDown.startTimer = false;
         RedactorController.isRedactor = UIRedactor.isTopOpened = UIRedactor.isBottomOpened = false;
-    }
-
-    protected static GameObject Obj(bool active = true, string tag = "Untagged")
-    {
-        GameObject go = new GameObject { tag = tag };
-        go.SetActive(active);
-        return go;
-    }
-
-    protected static T Add<T>(GameObject go = null) where T : Component
-    {
-        return (go ?? Obj()).AddComponent<T>();
     }
 
     protected static AudioSource Audio(GameObject go = null)
@@ -73,46 +61,5 @@ public abstract class World
         Camera camera = Add<Camera>(Obj(true, "MainCamera"));
         camera.transform.position = new Vector3(x, y, -10);
         return camera;
-    }
-
-    protected static MainMenuUI Menu()
-    {
-        MainMenuUI menu = Add<MainMenuUI>();
-        menu.PanelMain = Obj();
-        menu.PanelLVL = Obj();
-        menu.PanelSettings = Obj();
-        menu.PanelSlots = Obj(false);
-        menu.PanelDayBonus = Obj(false);
-        menu.ShowAds = Obj(false);
-        menu.On = new Sprite();
-        menu.Off = new Sprite();
-        menu.SoundBtn = Add<Image>();
-        menu.SlowmoBtn = Add<Image>();
-        menu.BloodBtn = Add<Image>();
-        menu.MoneyText = Add<Text>();
-        menu.CamSize = Add<Slider>();
-        menu.CamSize.value = 7;
-        return menu;
-    }
-
-    /// <summary>
-    /// A level's UI controller with every panel, button and label its inspector holds.
-    /// </summary>
-    protected static UIControllerGame LevelUI(string level)
-    {
-        UIControllerGame ui = Add<UIControllerGame>();
-        ui.LVLName = level;
-        foreach (System.Reflection.FieldInfo field in typeof(UIControllerGame).GetFields())
-        {
-            if (field.FieldType == typeof(GameObject))
-            {
-                field.SetValue(ui, Obj());
-            }
-            else if (field.FieldType == typeof(Text))
-            {
-                field.SetValue(ui, Add<Text>());
-            }
-        }
-        return ui;
     }
 }

@@ -83,11 +83,7 @@ public static class Program
     static void MainMenu()
     {
         menu = Menu();
-        bonus = Add<DayBonus>(menu.PanelDayBonus);
-        bonus.T1 = Add<Text>(); bonus.T2 = Add<Text>(); bonus.T3 = Add<Text>(); bonus.T4 = Add<Text>(); bonus.T5 = Add<Text>();
-        bonus.Day = Add<Text>();
-        bonus.B1 = Obj(); bonus.B2 = Obj(); bonus.B3 = Obj(); bonus.B4 = Obj(); bonus.B5 = Obj();
-        bonus.ButtonCollect = Obj();
+        bonus = Bonus(menu.PanelDayBonus);
 
         level1 = Add<BTNLVL>();
         level1.transform.SetParent(menu.PanelLVL.transform);
@@ -97,16 +93,48 @@ public static class Program
         Fade();
     }
 
-    static StickmanPart Part(Rigidbody2D partBody, bool isHead)
+    /// <summary>
+    /// The day bonus on its panel, with five covered boxes, their prize labels, the day label and
+    /// the collect button.
+    /// </summary>
+    public static DayBonus Bonus(GameObject panel = null)
     {
-        StickmanPart part = Add<StickmanPart>(partBody.gameObject);
+        DayBonus box = Add<DayBonus>(panel);
+        box.T1 = Add<Text>(); box.T2 = Add<Text>(); box.T3 = Add<Text>(); box.T4 = Add<Text>(); box.T5 = Add<Text>();
+        box.Day = Add<Text>();
+        box.B1 = Obj(); box.B2 = Obj(); box.B3 = Obj(); box.B4 = Obj(); box.B5 = Obj();
+        box.ButtonCollect = Obj();
+        return box;
+    }
+
+    /// <summary>
+    /// A stickman body part with its body, its sprite and the bruise and fracture sprites.
+    /// </summary>
+    public static StickmanPart Part(bool isHead)
+    {
+        GameObject partObject = Add<Rigidbody2D>(Obj(true, "Parts")).gameObject;
+        StickmanPart part = Add<StickmanPart>(partObject);
         part.isHead = isHead;
         part.isBody = !isHead;
-        Add<SpriteRenderer>(partBody.gameObject).sprite = part.Normal = new Sprite();
+        Add<SpriteRenderer>(partObject).sprite = part.Normal = new Sprite();
         part.Ushib = new Sprite();
         part.Perelom = new Sprite();
-        partBody.gameObject.tag = "Parts";
         return part;
+    }
+
+    /// <summary>
+    /// A car body with two wheel joints, each holding a wheel body.
+    /// </summary>
+    public static Cars Car(bool twoWheels)
+    {
+        Cars newCar = Add<Cars>(Add<Rigidbody2D>().gameObject);
+        newCar.maxSpeed = 500;
+        newCar.Is2Wheel = twoWheels;
+        newCar.wheel = Add<WheelJoint2D>(newCar.gameObject);
+        newCar.wheel2 = Add<WheelJoint2D>(newCar.gameObject);
+        newCar.wheel.connectedBody = Add<Rigidbody2D>();
+        newCar.wheel2.connectedBody = Add<Rigidbody2D>();
+        return newCar;
     }
 
     static void Level1()
@@ -115,16 +143,9 @@ public static class Program
         startButton = Add<ButtonStart>();
         startButton.BTNStart = Add<Image>();
 
-        car = Add<Cars>(Add<Rigidbody2D>().gameObject);
-        car.maxSpeed = 500;
-        car.Is2Wheel = true;
-        car.wheel = Add<WheelJoint2D>(car.gameObject);
-        car.wheel2 = Add<WheelJoint2D>(car.gameObject);
-        car.wheel.connectedBody = Add<Rigidbody2D>();
-        car.wheel2.connectedBody = Add<Rigidbody2D>();
-
-        head = Part(Add<Rigidbody2D>(), true);
-        body = Part(Add<Rigidbody2D>(), false);
+        car = Car(true);
+        head = Part(true);
+        body = Part(false);
         IgnoreCollision stickman = Add<IgnoreCollision>();
         stickman.Parts = new[] { body.transform, head.transform };
 

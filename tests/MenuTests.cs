@@ -160,11 +160,7 @@ public class MenuTests : World
     [Fact]
     public void DailyBonus_OneBoxShowsAPrizeAndCollectAddsIt()
     {
-        DayBonus bonus = Add<DayBonus>();
-        bonus.T1 = Add<Text>(); bonus.T2 = Add<Text>(); bonus.T3 = Add<Text>(); bonus.T4 = Add<Text>(); bonus.T5 = Add<Text>();
-        bonus.Day = Add<Text>();
-        bonus.B1 = Obj(); bonus.B2 = Obj(); bonus.B3 = Obj(); bonus.B4 = Obj(); bonus.B5 = Obj();
-        bonus.ButtonCollect = Obj();
+        DayBonus bonus = Bonus();
         PlayerPrefs.SetInt("Day", 2);
         PlayerPrefs.SetInt("Money", 100);
         Step();

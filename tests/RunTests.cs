@@ -6,19 +6,6 @@ using static Program;
 
 public class RunTests : World
 {
-    static Cars Car(bool twoWheels)
-    {
-        Cars car = Add<Cars>(Body(0, 0).gameObject);
-        car.maxSpeed = 500;
-        car.Is2Wheel = twoWheels;
-        car.wheel = Add<WheelJoint2D>(car.gameObject);
-        car.wheel2 = Add<WheelJoint2D>(car.gameObject);
-        car.wheel.connectedBody = Body(0, 0);
-        car.wheel2.connectedBody = Body(0, 0);
-        car.m2.motorSpeed = -7;
-        return car;
-    }
-
     [Fact]
     public void StartRun_ChargeThenCarPartsPistonsAndUiStart()
     {
@@ -62,6 +49,7 @@ public class RunTests : World
         Scene("LVL1", () =>
         {
             car = Car(false);
+            car.m2.motorSpeed = -7;
             parts = Add<IgnoreCollision>();
             parts.Parts = new[] { Body(0, 0).transform };
         });
@@ -70,19 +58,6 @@ public class RunTests : World
         Assert.Equal(-(500 + force * 1000), car.wheel.motor.motorSpeed, 3);
         Assert.Equal(-7, car.wheel2.motor.motorSpeed);
         Assert.Equal(0, parts.Parts[0].GetComponent<Rigidbody2D>().velocity.x);
-    }
-
-    static StickmanPart Part(bool head, out SpriteRenderer look)
-    {
-        Rigidbody2D body = Body(0, 0, "Parts");
-        look = Add<SpriteRenderer>(body.gameObject);
-        StickmanPart part = Add<StickmanPart>(body.gameObject);
-        part.isHead = head;
-        part.isBody = !head;
-        look.sprite = part.Normal = new Sprite();
-        part.Ushib = new Sprite();
-        part.Perelom = new Sprite();
-        return part;
     }
 
     static void Hit(StickmanPart part, float otherSpeed, float relative, bool staticThing = false)
@@ -94,8 +69,8 @@ public class RunTests : World
     [Fact]
     public void StickmanDamage_BruisesFracturesAndScoreDuringTheRun()
     {
-        StickmanPart head = Part(true, out SpriteRenderer headLook);
-        StickmanPart body = Part(false, out SpriteRenderer bodyLook);
+        StickmanPart head = Part(true), body = Part(false);
+        SpriteRenderer headLook = head.GetComponent<SpriteRenderer>(), bodyLook = body.GetComponent<SpriteRenderer>();
         EngineHost.RegisterAsset("Blood", EngineHost.Prefab(Obj(true, "Blood")));
         LevelUI("LVL1");
         Step();
@@ -141,7 +116,8 @@ public class RunTests : World
     [Fact]
     public void StickmanDamage_SlowMotionSoundsAndSkinSprite()
     {
-        StickmanPart head = Part(true, out SpriteRenderer look);
+        StickmanPart head = Part(true);
+        SpriteRenderer look = head.GetComponent<SpriteRenderer>();
         FXPL fx = Add<FXPL>();
         fx.audUsh = Add<AudioSource>();
         fx.Ush = new AudioClip(1);

@@ -32,10 +32,6 @@ public class DayBonus : MonoBehaviour
     private void Start()
     {
         ButtonCollect.SetActive(false);
-    }
-
-    private void FixedUpdate()
-    {
         Day.text = Day.text + " " + PlayerPrefs.GetInt("Day").ToString();
     }
 

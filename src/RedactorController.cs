@@ -121,7 +121,7 @@ public class RedactorController : MonoBehaviour
                                 SetObj = null;
                             }
                         }
-                        else
+                        else if (hit.collider == null)
                         {
                             // Unlike the branch above, SetObj is kept here. DeleteObj can still
                             // target the previously selected object after clicking empty space.
@@ -153,6 +153,10 @@ public class RedactorController : MonoBehaviour
     public void OpenRedactor()
     {
         isRedactor = true;
+        if (PlayerPrefs.GetInt("Tutor") == 0)
+        {
+            PanelTutorial.SetActive(true);
+        }
     }
 
     public void CloseRedactor()

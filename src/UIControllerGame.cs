@@ -31,6 +31,8 @@ public class UIControllerGame : MonoBehaviour
         isGameStart = isGameStop = isPlayerEnd = false;
         WinMoney = Ushibov = Perelomov = ScoreGamePlay =
             ScoreGame = 0;
+        // Slow motion from a hit outlives the reload too.
+        Time.timeScale = 1;
 
         PanelMain.SetActive(true);
         EndPanel.SetActive(false);

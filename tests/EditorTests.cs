@@ -44,6 +44,11 @@ public class EditorTests : World
         Step();
         Assert.True(editor.RedactorCamera.activeSelf && editor.RedactorCanvas.activeSelf);
         Assert.False(editor.GameCamera.activeSelf || editor.GameCanvas.activeSelf);
+        Assert.True(editor.PanelTutorial.activeSelf);
+        editor.NonTutor();
+        Assert.False(editor.PanelTutorial.activeSelf);
+        editor.OpenRedactor();
+        Assert.True(editor.PanelTutorial.activeSelf);
 
         Click(0, 0);
         Assert.Same(a, editor.SetObj);
@@ -53,6 +58,8 @@ public class EditorTests : World
         Assert.Null(editor.SetObj);
 
         Click(0, 0);
+        Click(-3, 0);
+        Click(-3, 3);
         editor.DeleteObj();
         Assert.True(editor.PanelDelOne.activeSelf);
         Assert.Same(a.GetComponent<SpriteRenderer>().sprite, editor.ImgObj.GetComponent<Image>().sprite);
@@ -77,6 +84,7 @@ public class EditorTests : World
 
         editor.GoTutor();
         Assert.Equal(1, PlayerPrefs.GetInt("Tutor"));
+        editor.OpenRedactor();
         Assert.False(editor.PanelTutorial.activeSelf);
         editor.GoMenu();
         Assert.Equal("MainMenu", SplashUpDown.LoadedScene);

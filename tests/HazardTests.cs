@@ -4,17 +4,17 @@ using static Program;
 
 public class HazardTests : World
 {
-    static Transform Bullet()
+    static Transform Ammunition<T>() where T : Component
     {
         Rigidbody2D body = Body(0, 0, "Bullet");
-        Add<BulletTG>(body.gameObject).speed = 100;
+        ((dynamic)Add<T>(body.gameObject)).speed = 100;
         return EngineHost.Prefab(body.gameObject).transform;
     }
 
-    static dynamic Turret(dynamic turret)
+    static dynamic Turret(dynamic turret, Transform ammunition)
     {
         turret.aud = Audio();
-        turret.bullet = Bullet();
+        turret.bullet = ammunition;
         turret.Spawn = Obj().transform;
         turret.timeMax = 0.1f;
         turret.MaxShoot = 2;
@@ -26,8 +26,8 @@ public class HazardTests : World
     [Fact]
     public void Turrets_FireUpToMaxShootOnceThePlayerIsOnTheirLine()
     {
-        Turret(Add<Turel>());
-        dynamic gun = Turret(Add<TurelGun>());
+        Turret(Add<Turel>(), Ammunition<ArrowControl>());
+        dynamic gun = Turret(Add<TurelGun>(), Ammunition<BulletTG>());
         gun.ShootAnim = Obj();
         gun.Spawn.position = new Vector3(0, 5, 0);
         BoxCollider2D player = Add<BoxCollider2D>(Obj(true, "Player"));
@@ -53,6 +53,7 @@ public class HazardTests : World
         Step(30);
         Assert.Equal(4, GameObject.FindGameObjectsWithTag("Bullet").Length);
         Assert.False(gun.ShootAnim.activeSelf);
+        Assert.Equal(-2f, Object.FindObjectOfType<ArrowControl>().GetComponent<Rigidbody2D>().velocity.x, 3);
 
         EngineHost.Collide(shot, Obj(), Vector2.zero, Vector2.zero);
         Step();

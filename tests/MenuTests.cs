@@ -121,6 +121,9 @@ public class MenuTests : World
         menu.CamSize.value = 3;
         menu.CamSizeFunc();
         Assert.Equal(3f, PlayerPrefs.GetFloat("Camsize"));
+        Camera level = Add<CameraSize>(MainCamera().gameObject).GetComponent<Camera>();
+        Step();
+        Assert.Equal(3f, level.orthographicSize);
     }
 
     [Fact]
@@ -163,8 +166,10 @@ public class MenuTests : World
         DayBonus bonus = Bonus();
         PlayerPrefs.SetInt("Day", 2);
         PlayerPrefs.SetInt("Money", 100);
-        Step();
+        bonus.Day.text = "Day";
+        Step(5);
         Assert.False(bonus.ButtonCollect.activeSelf);
+        Assert.Equal("Day 2", bonus.Day.text);
 
         bonus.SetBonus3();
         int prize = bonus.WinMoney;

@@ -203,6 +203,17 @@ public class RunTests : World
         Step();
         Assert.Equal(83 + 50, PlayerPrefs.GetInt("Money"));
         Assert.False(ui.NewRecordText.activeSelf);
+
+        StickmanPart head = Part(true);
+        UIControllerGame.isGameStop = false;
+        UIControllerGame.isGameStart = true;
+        Step();
+        Hit(head, 8, 8);
+        Step();
+        Assert.Equal(0.5f, Time.timeScale);
+        ui.RestartGame();
+        Step(2);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]

@@ -24,9 +24,8 @@ public class ShopTests : World
         PlayerPrefs.SetInt("Money", 1000);
         UnityEngine.Random.InitState(14);
         EngineHost.SetReachability(NetworkReachability.NotReachable);
-        Step();
-        Assert.True(menu.ShowAds.activeSelf);
-        menu.ShowAds.SetActive(false);
+        Step(260);
+        Assert.False(menu.ShowAds.activeSelf);
         EngineHost.SetReachability(NetworkReachability.ReachableViaLocalAreaNetwork);
         Step(260);
         Assert.True(menu.ShowAds.activeSelf);

@@ -1,7 +1,9 @@
 // Stand-in for the ad service, which cannot be reached here: there is no ad network. Every ad type
-// counts as loaded unless a test sets nothingLoaded; nothing is displayed.
+// counts as loaded while the network is reachable, unless a test sets nothingLoaded; nothing is
+// displayed.
 using AppodealAds.Unity.Api;
 using AppodealAds.Unity.Common;
+using UnityEngine;
 
 namespace AppodealAds.Unity.Android
 {
@@ -16,7 +18,7 @@ namespace AppodealAds.Unity.Android
 
         public bool isLoaded(int adTypes)
         {
-            return !nothingLoaded;
+            return !nothingLoaded && Application.internetReachability != NetworkReachability.NotReachable;
         }
 
         public bool show(int adTypes)

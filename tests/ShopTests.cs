@@ -2,7 +2,6 @@ using System;
 using AppodealAds.Unity.Android;
 using UnityEngine;
 using UnityEngine.PostProcessing;
-using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 using static Program;
@@ -182,23 +181,28 @@ public class ShopTests : World
     [Fact]
     public void BuyCoins_UnpaidCreditsNothingPaidCreditsEachAmountOnce()
     {
-        PurchaseManager store = Add<PurchaseManager>();
-        GameObject coins = Add<BuyCoins>().gameObject;
-        Step();
+        PurchaseManager store = null;
+        Action menu = () =>
+        {
+            store = Add<PurchaseManager>();
+            Add<BuyCoins>();
+        };
+        Scene("MainMenu", menu);
         store.BuyConsumable("coin10000");
         Assert.Equal(0, PlayerPrefs.GetInt("Money"));
+        Assert.Contains("Purchase of coin10000 failed: PaymentDeclined", EngineHost.Log);
 
-        Store.completesPurchases = true;
+        EngineHost.SetStoreTakesPayment(true);
         store.BuyConsumable("coin10000");
         Assert.Equal(10000, PlayerPrefs.GetInt("Money"));
         store.BuyConsumable("coin15000");
         Assert.Equal(25000, PlayerPrefs.GetInt("Money"));
         store.BuyConsumable("coin300000");
         Assert.Equal(325000, PlayerPrefs.GetInt("Money"));
+        store.BuyConsumable("coin5");
+        Assert.Equal(325000, PlayerPrefs.GetInt("Money"));
 
-        UnityEngine.Object.Destroy(coins);
-        Add<BuyCoins>();
-        Step();
+        Scene("MainMenu", menu);
         store.BuyConsumable("coin10000");
         Assert.Equal(335000, PlayerPrefs.GetInt("Money"));
     }

@@ -33,7 +33,7 @@ namespace UnityEngine
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             Application.persistentDataPath = null;
             AndroidAppodealClient.nothingLoaded = false;
-            Store.completesPurchases = false;
+            UnityPurchasing.takesPayment = false;
         }
 
         /// <summary>
@@ -102,6 +102,14 @@ namespace UnityEngine
         public static void SetReachability(NetworkReachability reachability)
         {
             Application.internetReachability = reachability;
+        }
+
+        /// <summary>
+        /// Whether the store stand-in takes payment; it answers unpaid until a test sets this.
+        /// </summary>
+        public static void SetStoreTakesPayment(bool takesPayment)
+        {
+            UnityPurchasing.takesPayment = takesPayment;
         }
 
         public static void SetPersistentDataPath(string path)

@@ -19,19 +19,17 @@ public class SplashKosti : MonoBehaviour {
 	void Update () {
         i += 1 * Time.deltaTime;
 
-        // Each window is 0.01 s wide, so a long frame can skip a sound, and a short one could play
-        // it twice.
-        if(i>2 && i<2.01f)
+        if(i>2 && i - Time.deltaTime <= 2)
         {
             audUsh.clip = Ush;
             audUsh.Play();
         }
-        if (i > 2.3f && i < 2.31f)
+        if (i > 2.3f && i - Time.deltaTime <= 2.3f)
         {
             audUsh.clip = Ush;
             audUsh.Play();
         }
-        if (i > 2.8f && i < 2.81f)
+        if (i > 2.8f && i - Time.deltaTime <= 2.8f)
         {
             audUsh.clip = Ush;
             audUsh.Play();

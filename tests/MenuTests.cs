@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -16,6 +17,9 @@ public class MenuTests : World
         splash.txt = Add<Text>().gameObject;
         splash.LoadedScene = "MainMenu";
         splash.timeToSplash = 3;
+        SplashKosti kosti = Add<SplashKosti>();
+        kosti.audUsh = Add<AudioSource>();
+        kosti.Ush = new AudioClip(0.01f);
         int built = 0;
         EngineHost.RegisterScene("MainMenu", () => built++);
 
@@ -23,7 +27,23 @@ public class MenuTests : World
         Assert.False(splash.img.activeSelf);
         Assert.True(splash.img.GetComponent<Image>().color.a < 0.01f);
 
-        Step(120);
+        // The clip is shorter than a frame, so it plays after a frame only if it started in it.
+        var started = new List<float>();
+        for (int frame = 60; frame < 150; frame++)
+        {
+            Step();
+            if (kosti.audUsh.isPlaying)
+            {
+                started.Add(kosti.i);
+            }
+        }
+        Assert.Equal(3, started.Count);
+        float[] moments = { 2f, 2.3f, 2.8f };
+        for (int k = 0; k < 3; k++)
+        {
+            Assert.True(started[k] > moments[k] && started[k] - Time.deltaTime <= moments[k], $"{started[k]}");
+        }
+        Step(30);
         Assert.True(splash.img.activeSelf);
         Assert.Equal(0, built);
         Step(40);

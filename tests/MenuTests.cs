@@ -78,12 +78,7 @@ public class MenuTests : World
     {
         CultureInfo culture = CultureInfo.CurrentUICulture;
         MainMenuUI menu = null;
-        EngineHost.RegisterScene("MainMenu", () => menu = Menu());
-        Action launch = () =>
-        {
-            UnityEngine.SceneManagement.SceneManager.LoadScene("MainMenu");
-            Step(2);
-        };
+        Action launch = () => Scene("MainMenu", () => menu = Menu());
         try
         {
             CultureInfo.CurrentUICulture = new CultureInfo("ru-RU");

@@ -18,6 +18,7 @@ public class UIControllerGame : MonoBehaviour
     public Text MoneyText, ScoreText, BestScoreText, UshibText, PerelomText,
     FullScoreText, MoneyWin;
     public static int ScoreGame, ScoreGamePlay, Perelomov, Ushibov, WinMoney;
+    bool isBestRaised;
 
     void Start()
     {
@@ -83,11 +84,12 @@ public class UIControllerGame : MonoBehaviour
             WinMoney = Perelomov * 2 + Ushibov * 3 + ScoreGamePlay;
         }
 
-        // The best score is saved every physics step, so it is already stored before StopGame
-        // compares it.
+        // The best score is saved every physics step; StopGame shows a record only if this run
+        // raised it.
         if (PlayerPrefs.GetInt("BestScore" + LVLName) < ScoreGame)
         {
             PlayerPrefs.SetInt("BestScore" + LVLName, ScoreGame);
+            isBestRaised = true;
         }
 
         // "language" 1 shows English labels; any other value shows Russian.
@@ -146,9 +148,9 @@ public class UIControllerGame : MonoBehaviour
 
         EndPanel.SetActive(true);
         PanelMain.SetActive(false);
-        // Uses <= because the best score was already raised to ScoreGame during play. Equal means
-        // this run set it.
-        if (PlayerPrefs.GetInt("BestScore" + LVLName) <= ScoreGame)
+        // The stored best was already raised to ScoreGame during play, so an equal score from an
+        // earlier run is no record.
+        if (isBestRaised)
         {
             NewRecordText.SetActive(true);
             NewRecord.isNewRecord = true;

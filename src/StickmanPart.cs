@@ -63,8 +63,7 @@ public class StickmanPart : MonoBehaviour
                 Time.timeScale = 1;
                 dmg = false;
                 i = 0;
-                MyGO.GetComponent<SpriteRenderer>().sprite =
-                    Normal;
+                MyGO.GetComponent<SpriteRenderer>().sprite = Normal;
             }
         }
 
@@ -101,13 +100,11 @@ public class StickmanPart : MonoBehaviour
     void OnCollisionEnter2D(Collision2D coll)
     {
 
-        if (UIControllerGame.isGameStop
-            == false && UIControllerGame.isGameStart == true)
+        if (UIControllerGame.isGameStop == false && UIControllerGame.isGameStart == true)
         {
             // Moving objects are judged by relative velocity. The score, however, uses the other
             // body's own speed, not the relative one.
-            if (coll.gameObject.GetComponent<Rigidbody2D>()
-                != null)
+            if (coll.gameObject.GetComponent<Rigidbody2D>() != null)
             {
                 // Relative speed 6..10 is a bruise (Ushib). Above 10 is a fracture (Perelom).
                 // Below 6 resets the sprite.
@@ -186,13 +183,8 @@ public class StickmanPart : MonoBehaviour
                         // "Blood" preference 0 means blood is shown. The effect spawns at the
                         // first contact point.
                         if (PlayerPrefs.GetInt("Blood") == 0)
-
                         {
-                            var BL =
-                                Instantiate(Resources.Load<GameObject>
-                                    ("Blood"),
-                                    coll.contacts[0].point,
-                                    Quaternion.identity);
+                            Instantiate(Resources.Load<GameObject>("Blood"), coll.contacts[0].point, Quaternion.identity);
                         }
                         MyGO.GetComponent<SpriteRenderer>().sprite = Perelom;
                         dmg = true;
@@ -206,13 +198,8 @@ public class StickmanPart : MonoBehaviour
                     {
 
                         if (PlayerPrefs.GetInt("Blood") == 0)
-
                         {
-                            var BL =
-                                Instantiate(Resources.Load<GameObject>
-                                    ("Blood"),
-                                    coll.contacts[0].point,
-                                    Quaternion.identity);
+                            Instantiate(Resources.Load<GameObject>("Blood"), coll.contacts[0].point, Quaternion.identity);
                         }
                         MyGO.GetComponent<SpriteRenderer>().sprite = Perelom;
                         dmg = true;
@@ -224,13 +211,8 @@ public class StickmanPart : MonoBehaviour
                     if (isHend2 == true)
                     {
                         if (PlayerPrefs.GetInt("Blood") == 0)
-
                         {
-                            var BL =
-                                Instantiate(Resources.Load<GameObject>
-                                    ("Blood"),
-                                    coll.contacts[0].point,
-                                    Quaternion.identity);
+                            Instantiate(Resources.Load<GameObject>("Blood"), coll.contacts[0].point, Quaternion.identity);
                         }
                         MyGO.GetComponent<SpriteRenderer>().sprite = Perelom;
                         dmg = true;
@@ -242,13 +224,8 @@ public class StickmanPart : MonoBehaviour
                     if (isLeg1 == true)
                     {
                         if (PlayerPrefs.GetInt("Blood") == 0)
-
                         {
-                            var BL =
-                                Instantiate(Resources.Load<GameObject>
-                                    ("Blood"),
-                                    coll.contacts[0].point,
-                                    Quaternion.identity);
+                            Instantiate(Resources.Load<GameObject>("Blood"), coll.contacts[0].point, Quaternion.identity);
                         }
                         MyGO.GetComponent<SpriteRenderer>().sprite = Perelom;
                         dmg = true;
@@ -260,13 +237,8 @@ public class StickmanPart : MonoBehaviour
                     if (isLeg2 == true)
                     {
                         if (PlayerPrefs.GetInt("Blood") == 0)
-
                         {
-                            var BL =
-                                Instantiate(Resources.Load<GameObject>
-                                    ("Blood"),
-                                    coll.contacts[0].point,
-                                    Quaternion.identity);
+                            Instantiate(Resources.Load<GameObject>("Blood"), coll.contacts[0].point, Quaternion.identity);
                         }
                         MyGO.GetComponent<SpriteRenderer>().sprite = Perelom;
                         dmg = true;
@@ -278,13 +250,8 @@ public class StickmanPart : MonoBehaviour
                     if (isBody == true)
                     {
                         if (PlayerPrefs.GetInt("Blood") == 0)
-
                         {
-                            var BL =
-                                Instantiate(Resources.Load<GameObject>
-                                    ("Blood"),
-                                    coll.contacts[0].point,
-                                    Quaternion.identity);
+                            Instantiate(Resources.Load<GameObject>("Blood"), coll.contacts[0].point, Quaternion.identity);
                         }
                         MyGO.GetComponent<SpriteRenderer>().sprite = Perelom;
                         dmg = true;
@@ -363,13 +330,8 @@ public class StickmanPart : MonoBehaviour
                 {
 
                     if (PlayerPrefs.GetInt("Blood") == 0)
-
                     {
-                        var BL =
-                            Instantiate(Resources.Load<GameObject>
-                                ("Blood"),
-                                coll.contacts[0].point,
-                                Quaternion.identity);
+                        Instantiate(Resources.Load<GameObject>("Blood"), coll.contacts[0].point, Quaternion.identity);
                     }
                     MyGO.GetComponent<SpriteRenderer>().sprite = Perelom;
                     dmg = true;
@@ -385,13 +347,8 @@ public class StickmanPart : MonoBehaviour
                 {
 
                     if (PlayerPrefs.GetInt("Blood") == 0)
-
                     {
-                        var BL =
-                            Instantiate(Resources.Load<GameObject>
-                                ("Blood"),
-                                coll.contacts[0].point,
-                                Quaternion.identity);
+                        Instantiate(Resources.Load<GameObject>("Blood"), coll.contacts[0].point, Quaternion.identity);
                     }
                     MyGO.GetComponent<SpriteRenderer>().sprite = Perelom;
                     dmg = true;
@@ -404,13 +361,8 @@ public class StickmanPart : MonoBehaviour
                 if (isHend2 == true)
                 {
                     if (PlayerPrefs.GetInt("Blood") == 0)
-
                     {
-                        var BL =
-                            Instantiate(Resources.Load<GameObject>
-                                ("Blood"),
-                                coll.contacts[0].point,
-                                Quaternion.identity);
+                        Instantiate(Resources.Load<GameObject>("Blood"), coll.contacts[0].point, Quaternion.identity);
                     }
                     MyGO.GetComponent<SpriteRenderer>().sprite = Perelom;
                     dmg = true;
@@ -423,13 +375,8 @@ public class StickmanPart : MonoBehaviour
                 if (isLeg1 == true)
                 {
                     if (PlayerPrefs.GetInt("Blood") == 0)
-
                     {
-                        var BL =
-                            Instantiate(Resources.Load<GameObject>
-                                ("Blood"),
-                                coll.contacts[0].point,
-                                Quaternion.identity);
+                        Instantiate(Resources.Load<GameObject>("Blood"), coll.contacts[0].point, Quaternion.identity);
                     }
                     MyGO.GetComponent<SpriteRenderer>().sprite = Perelom;
                     dmg = true;
@@ -442,13 +389,8 @@ public class StickmanPart : MonoBehaviour
                 if (isLeg2 == true)
                 {
                     if (PlayerPrefs.GetInt("Blood") == 0)
-
                     {
-                        var BL =
-                            Instantiate(Resources.Load<GameObject>
-                                ("Blood"),
-                                coll.contacts[0].point,
-                                Quaternion.identity);
+                        Instantiate(Resources.Load<GameObject>("Blood"), coll.contacts[0].point, Quaternion.identity);
                     }
                     MyGO.GetComponent<SpriteRenderer>().sprite = Perelom;
                     dmg = true;
@@ -461,13 +403,8 @@ public class StickmanPart : MonoBehaviour
                 if (isBody == true)
                 {
                     if (PlayerPrefs.GetInt("Blood") == 0)
-
                     {
-                        var BL =
-                            Instantiate(Resources.Load<GameObject>
-                                ("Blood"),
-                                coll.contacts[0].point,
-                                Quaternion.identity);
+                        Instantiate(Resources.Load<GameObject>("Blood"), coll.contacts[0].point, Quaternion.identity);
                     }
                     MyGO.GetComponent<SpriteRenderer>().sprite = Perelom;
                     dmg = true;
@@ -482,8 +419,7 @@ public class StickmanPart : MonoBehaviour
             {
                 // A slow hit clears any damage sprite right away, even while the slow-motion timer
                 // is still running.
-                MyGO.GetComponent<SpriteRenderer>().sprite =
-                    Normal;
+                MyGO.GetComponent<SpriteRenderer>().sprite = Normal;
 
             }
         }

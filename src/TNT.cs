@@ -8,24 +8,15 @@ public class TNT : MonoBehaviour
 {
     public GameObject Explosive;
     void OnCollisionEnter2D(Collision2D coll)
-
     {
-        if (UIControllerGame.isGameStop
-            == false && coll.gameObject.GetComponent<Rigidbody2D>()
-            != null)
+        if (UIControllerGame.isGameStop == false && coll.gameObject.GetComponent<Rigidbody2D>() != null)
         {
-            Debug.Log(coll.gameObject.GetComponent<Rigidbody2D>()
-                .velocity.magnitude)
-            ;
+            Debug.Log(coll.gameObject.GetComponent<Rigidbody2D>().velocity.magnitude);
             // The measure is the other body's own speed, not relative velocity, so a still TNT
             // struck by a moving body triggers, but a moving one hitting a still body does not.
-            if (coll.gameObject.GetComponent<Rigidbody2D>()
-                .velocity.magnitude > 2)
+            if (coll.gameObject.GetComponent<Rigidbody2D>().velocity.magnitude > 2)
             {
-                Instantiate(Explosive,
-
-                    transform.position,
-                    Quaternion.identity);
+                Instantiate(Explosive, transform.position, Quaternion.identity);
 
                 Destroy(gameObject);
 

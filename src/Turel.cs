@@ -24,30 +24,16 @@ public class Turel : MonoBehaviour
 
     void Update()
     {
-        if (UIControllerGame.isGameStop
-            == false && UIControllerGame.isGameStart == true)
+        if (UIControllerGame.isGameStop == false && UIControllerGame.isGameStart == true)
         {
             // The cast runs from StartCast to EndCast units along -right from Spawn. The start
             // offset keeps the line clear of the turret's own collider.
-            RaycastHit2D hit =
-                Physics2D.Linecast(
-                    new Vector2(Spawn.position.x + (
-                    StartCast * -Spawn.transform.right.x),
-                    Spawn.position.y + (StartCast * -Spawn.transform.right.y)),
-                    new Vector2(
-                    Spawn.position.x + (EndCast * -Spawn.transform.right.x),
-                    Spawn.position.y
-                    + (EndCast * -Spawn.transform.right.y))
-                );
+            RaycastHit2D hit = Physics2D.Linecast(
+                new Vector2(Spawn.position.x + (StartCast * -Spawn.transform.right.x), Spawn.position.y + (StartCast * -Spawn.transform.right.y)),
+                new Vector2(Spawn.position.x + (EndCast * -Spawn.transform.right.x), Spawn.position.y + (EndCast * -Spawn.transform.right.y)));
             Debug.DrawLine(
-                new Vector2(Spawn.position.x + (
-                    StartCast * -Spawn.transform.right.x),
-                    Spawn.position.y + (StartCast * -Spawn.transform.right.y)),
-                    new Vector2(
-                    Spawn.position.x + (EndCast * -Spawn.transform.right.x),
-                    Spawn.position.y
-                    + (EndCast * -Spawn.transform.right.y))
-            );
+                new Vector2(Spawn.position.x + (StartCast * -Spawn.transform.right.x), Spawn.position.y + (StartCast * -Spawn.transform.right.y)),
+                new Vector2(Spawn.position.x + (EndCast * -Spawn.transform.right.x), Spawn.position.y + (EndCast * -Spawn.transform.right.y)));
             if (hit.collider != null)
             {
 
@@ -66,9 +52,7 @@ public class Turel : MonoBehaviour
                 time = time + 1 * Time.deltaTime;
                 if (time > timeMax)
                 {
-                    Transform CloneBullet =
-                        Instantiate(bullet, Spawn.position,
-                            Spawn.transform.rotation);
+                    Instantiate(bullet, Spawn.position, Spawn.transform.rotation);
                     // The "BGM" preference gates sound. 0 means sound is on.
                     if (PlayerPrefs.GetInt("BGM") == 0)
                     {

@@ -26,31 +26,15 @@ public class TurelGun : MonoBehaviour
 
     void Update()
     {
-        if (UIControllerGame.isGameStop
-            == false && UIControllerGame.isGameStart == true)
+        if (UIControllerGame.isGameStop == false && UIControllerGame.isGameStart == true)
         {
             // The line of sight points along +right, the opposite side from Turel.
-            RaycastHit2D hit =
-                Physics2D.Linecast(
-                    new Vector2(Spawn.position.x +
-                    (StartCast * Spawn.transform.right.x),
-                    Spawn.position.y +
-                    (StartCast * Spawn.transform.right.y)),
-                    new Vector2(Spawn.position.x +
-                    (EndCast * Spawn.transform.right.x),
-                    Spawn.position.y +
-                    (EndCast * Spawn.transform.right.y))
-                );
+            RaycastHit2D hit = Physics2D.Linecast(
+                new Vector2(Spawn.position.x + (StartCast * Spawn.transform.right.x), Spawn.position.y + (StartCast * Spawn.transform.right.y)),
+                new Vector2(Spawn.position.x + (EndCast * Spawn.transform.right.x), Spawn.position.y + (EndCast * Spawn.transform.right.y)));
             Debug.DrawLine(
-                new Vector2(Spawn.position.x +
-                    (StartCast * Spawn.transform.right.x),
-                    Spawn.position.y +
-                    (StartCast * Spawn.transform.right.y)),
-                    new Vector2(Spawn.position.x +
-                    (EndCast * Spawn.transform.right.x),
-                    Spawn.position.y +
-                    (EndCast * Spawn.transform.right.y))
-            );
+                new Vector2(Spawn.position.x + (StartCast * Spawn.transform.right.x), Spawn.position.y + (StartCast * Spawn.transform.right.y)),
+                new Vector2(Spawn.position.x + (EndCast * Spawn.transform.right.x), Spawn.position.y + (EndCast * Spawn.transform.right.y)));
             if (hit.collider != null)
             {
 
@@ -79,9 +63,7 @@ public class TurelGun : MonoBehaviour
                 time = time + 1 * Time.deltaTime;
                 if (time > timeMax)
                 {
-                    Transform CloneBullet =
-                        Instantiate(bullet, Spawn.position,
-                            Spawn.transform.rotation);
+                    Instantiate(bullet, Spawn.position, Spawn.transform.rotation);
 
                     isShoot = isShoot + 1;
                     time = 0;

@@ -20,7 +20,7 @@ public class ArrowControl : MonoBehaviour
 		if(coll.gameObject.tag == "Player" || coll.gameObject.tag == "Parts")
 		{
 			// Leaves a b2 copy parented to whatever was hit, so it moves with that object.
-			Transform obj = (Transform)Instantiate(b2,transform.position,transform.rotation);
+			Transform obj = Instantiate(b2,transform.position,transform.rotation);
 	
 			obj.SetParent(coll.transform);
 			
@@ -28,7 +28,7 @@ public class ArrowControl : MonoBehaviour
 		}
 		else
 		{
-			Transform obj = (Transform)Instantiate(b2,transform.position,transform.rotation);
+			Transform obj = Instantiate(b2,transform.position,transform.rotation);
 	
 			obj.SetParent(coll.transform);
 			

@@ -106,7 +106,7 @@ public class RedactorPanelCells : MonoBehaviour
         {
             if (Mass[0] > -1)
             {
-                GameObject Obj = Instantiate(Prefabs[Mass[0]], new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, 0), Quaternion.identity);
+                Instantiate(Prefabs[Mass[0]], new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, 0), Quaternion.identity);
             }
         }       
     }
@@ -123,7 +123,7 @@ public class RedactorPanelCells : MonoBehaviour
         {
             if (Mass[1] > -1)
             {
-                GameObject Obj = Instantiate(Prefabs[Mass[1]], new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, 0), Quaternion.identity);
+                Instantiate(Prefabs[Mass[1]], new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, 0), Quaternion.identity);
             }
         }        
     }
@@ -140,7 +140,7 @@ public class RedactorPanelCells : MonoBehaviour
         {
             if (Mass[2] > -1)
             {
-                GameObject Obj = Instantiate(Prefabs[Mass[2]], new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, 0), Quaternion.identity);
+                Instantiate(Prefabs[Mass[2]], new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, 0), Quaternion.identity);
             }
         }        
     }
@@ -157,7 +157,7 @@ public class RedactorPanelCells : MonoBehaviour
         {
             if (Mass[3] > -1)
             {
-                GameObject Obj = Instantiate(Prefabs[Mass[3]], new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, 0), Quaternion.identity);
+                Instantiate(Prefabs[Mass[3]], new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, 0), Quaternion.identity);
             }
         }        
     }
@@ -174,7 +174,7 @@ public class RedactorPanelCells : MonoBehaviour
         {
             if (Mass[4] > -1)
             {
-                GameObject Obj = Instantiate(Prefabs[Mass[4]], new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, 0), Quaternion.identity);
+                Instantiate(Prefabs[Mass[4]], new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, 0), Quaternion.identity);
             }
         }
     }
@@ -191,7 +191,7 @@ public class RedactorPanelCells : MonoBehaviour
         {
             if (Mass[5] > -1)
             {
-                GameObject Obj = Instantiate(Prefabs[Mass[5]], new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, 0), Quaternion.identity);
+                Instantiate(Prefabs[Mass[5]], new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, 0), Quaternion.identity);
             }
         }
     }
@@ -208,7 +208,7 @@ public class RedactorPanelCells : MonoBehaviour
         {
             if (Mass[6] > -1)
             {
-                GameObject Obj = Instantiate(Prefabs[Mass[6]], new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, 0), Quaternion.identity);
+                Instantiate(Prefabs[Mass[6]], new Vector3(Camera.main.transform.position.x, Camera.main.transform.position.y, 0), Quaternion.identity);
             }
         }
     }

@@ -71,13 +71,13 @@ public class RedactorController : MonoBehaviour
         {
             // Camera.main is read after the activation above, so it refers to the camera of the
             // current mode.
-            Vector2 CliickPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            Vector2 ClickPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
             if (Input.GetMouseButtonDown(0))
             {
                 // A zero-direction raycast acts as a point query. It returns the collider under
                 // the cursor, if there is one.
-                RaycastHit2D hit = Physics2D.Raycast(CliickPos, Vector2.zero);
+                RaycastHit2D hit = Physics2D.Raycast(ClickPos, Vector2.zero);
 
                 // Clicks are ignored while the single-delete dialog is open, which keeps SetObj
                 // fixed until the user confirms or cancels.

@@ -34,13 +34,13 @@ public class RedactorObject : MonoBehaviour
         {
             if(UIRedactor.isTopOpened == false)
             {
-                Vector2 CliickPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                Vector2 ClickPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
                 if (isMove == true)
                 {
                     if (Input.GetMouseButtonDown(0))
                     {
-                        RaycastHit2D hit = Physics2D.Raycast(CliickPos, Vector2.zero);
+                        RaycastHit2D hit = Physics2D.Raycast(ClickPos, Vector2.zero);
 
                         // The first click on this object selects it. Later clicks keep it selected
                         // only while they keep hitting it.
@@ -108,7 +108,7 @@ public class RedactorObject : MonoBehaviour
                 if (onmove == true && isRedactored == true)
                 {
                    // z is forced to 0 so dragged objects stay on the 2D plane.
-                   transform.position = new Vector3(CliickPos.x, CliickPos.y, 0);
+                   transform.position = new Vector3(ClickPos.x, ClickPos.y, 0);
                 }
             }
         }

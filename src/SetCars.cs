@@ -3,10 +3,10 @@ using UnityEngine;
 public class SetCars : MonoBehaviour
 {
     public GameObject[] CarSet;
-    public static bool isSetSkin;
+    public static bool isSetCar;
     void Awake()
     {
-        isSetSkin = false;
+        isSetCar = false;
         ResetSetSkin();
       
     }
@@ -20,7 +20,7 @@ public class SetCars : MonoBehaviour
         // An unset key reads 0, so the first car shows; the index must fit within CarSet.
         CarSet[PlayerPrefs.GetInt("Car")].SetActive(true);
          
-        isSetSkin = true;
+        isSetCar = true;
     }
 
 }

@@ -8,8 +8,7 @@ using AppodealAds.Unity.Common;
 /// Main menu controller. Panels are mutually exclusive through Reset(), and toggle states are
 /// persisted in PlayerPrefs where 0 means on and 1 means off.
 /// </summary>
-public class MainMenuUI : MonoBehaviour
-    , IRewardedVideoAdListener
+public class MainMenuUI : MonoBehaviour, IRewardedVideoAdListener
 {   
     public GameObject PanelMain;
     public GameObject PanelLVL;

@@ -23,7 +23,7 @@ public class RedactorController : MonoBehaviour
 
     void Start()
     {
-        // isRedactor is forced to false just above, so the first branch below never runs. The
+        // isRedactor is forced to false here, so the first branch below never runs. The
         // scene always starts in play view.
         isRedactor = false;
         isFindObj = false;

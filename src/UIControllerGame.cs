@@ -30,8 +30,7 @@ public class UIControllerGame : MonoBehaviour
         // The statics outlive scene reloads. Without this reset, a restart would begin already
         // stopped, with old counts.
         isGameStart = isGameStop = isPlayerEnd = false;
-        WinMoney = Ushibov = Perelomov = ScoreGamePlay =
-            ScoreGame = 0;
+        WinMoney = Ushibov = Perelomov = ScoreGamePlay = ScoreGame = 0;
         // Slow motion from a hit outlives the reload too.
         Time.timeScale = 1;
 
